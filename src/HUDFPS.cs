@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Averages instantaneous fps over updateInterval seconds; at 0.5 s with 30 frames at 60 fps, fps
+/// becomes 60.
+/// </summary>
+public class HUDFPS : MonoBehaviour {
+
+    public float updateInterval = 0.5F;
+
+    public float fps;
+    private float accum; // FPS accumulated over the interval
+    private int frames; // Frames drawn over the interval
+    private float timeleft; // Left time for current interval
+
+    // Use this for initialization
+    void Start () {
+        timeleft = updateInterval;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        timeleft -= Time.deltaTime;
+        // Multiplying by timeScale makes the reading 0 while the game is paused with a time scale
+        // of 0.
+        accum += Time.timeScale / Time.deltaTime;
+        ++frames;
+
+        // Interval ended - update fps and start new interval
+        if (timeleft <= 0.0)
+        {
+            fps = accum / frames;
+            timeleft = updateInterval;
+            accum = 0.0F;
+            frames = 0;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns every prefab in the list at the parent's position, whatever the count.
+/// </summary>
+public class SpawnTwoGameObjects : MonoBehaviour
+{
+    [SerializeField]
+    private bool _spawnOnStart;
+    [SerializeField]
+    private bool _attachToParent;
+
+    public GameObject[] _prefabs;
+    [SerializeField]
+    private Transform _parent;
+
+    void Start()
+    {
+        if (_spawnOnStart)
+        {
+            SpawnPrefab();
+        }
+    }
+
+    public void SpawnPrefab()
+    {
+        // A null array spawns nothing; an empty array spawns nothing either.
+        if (_prefabs != null)
+        {
+            foreach (GameObject prefab in _prefabs)
+            {
+                GameObject temp = Instantiate(prefab, _parent.position, Quaternion.identity);
+                if (_attachToParent)
+                {
+                    temp.transform.parent = _parent;
+                }
+                // Rotation is set after parenting so that each spawned copy matches the parent in
+                // world space.
+                temp.transform.rotation = _parent.rotation;
+            }
+        }
+    }
+}

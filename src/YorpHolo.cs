@@ -1,0 +1,41 @@
+using UnityEngine;
+using Enums;
+using System.Collections;
+
+public class YorpHolo : MonoBehaviour
+{
+    [SerializeField] private YorpHoloAnimationController _animationController;
+    [SerializeField] private Transform _messageMount;
+    [SerializeField] private GameObject _message;
+
+    private GameObject messagePrefab;
+
+    private void OnTriggerEnter(Collider col)
+    {
+        if(col.tag == "Player")
+        {
+            _animationController.PlayIntro();
+            // The loop starts only after a wait as long as the intro clip, so the intro plays in
+            // full before the idle loop replaces it.
+            StartCoroutine(WaitForAnimationEnd(_animationController._intro.length));
+            messagePrefab = Instantiate(_message, _messageMount.position, Quaternion.identity);
+        }
+    }
+
+    private void OnTriggerExit(Collider col)
+    {
+        if(col.tag == "Player")
+        {
+            // The message instance is kept in messagePrefab so that this exit can tell the same
+            // object to run its outro.
+            _animationController.PlayOutro();
+            messagePrefab.GetComponent<Message>().Outro();
+        }
+    }
+
+    private IEnumerator WaitForAnimationEnd(float seconds)
+    {
+        yield return new WaitForSeconds(seconds);
+        _animationController.PlayLoop();
+    }
+}
