@@ -1,11 +1,11 @@
 namespace Enums
 {
     /// <summary>
-    /// The order sets the values: Play is 0, Crossfade is 1.
+    /// The order sets the values: PLAY_INSTANTLY is 0, Crossfade is 1.
     /// </summary>
     public enum AnimationTransitions
     {
-        Play,
+        PLAY_INSTANTLY,
         Crossfade
     }
 
