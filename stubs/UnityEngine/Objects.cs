@@ -49,7 +49,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)_components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => _active;
 		public bool activeInHierarchy => _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
