@@ -37,7 +37,10 @@ public static class Program
 	{
 		for (Transform t = text.transform; t != null; t = t.parent) {
 			Animator animator = t.GetComponent<Animator>();
-			if (animator != null) return !animator.GetCurrentAnimatorStateInfo(0).IsName("off") && !animator.GetCurrentAnimatorStateInfo(0).IsName(null);
+			if (animator != null) {
+				AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
+				return !state.IsName("off") && !state.IsName(null);
+			}
 		}
 		return true;
 	}
