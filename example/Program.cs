@@ -9,6 +9,8 @@ public static class Program
 {
 	public static void Main()
 	{
+		// A fixed seed, so that the same input plays the same way every time.
+		UnityEngine.Random.InitState(1);
 		Scenes.Register();
 		Application.LoadLevel("Bootloader");
 		StandIn.Frames(1);
@@ -30,6 +32,8 @@ public static class Program
 		if (texts.Length > 0) Console.WriteLine("  " + string.Join("\n  ", texts));
 		string[] completed = GameManager.Instance._levelProfiles.Where(p => p.Completed).Select(p => p.Name).ToArray();
 		if (completed.Length > 0) Console.WriteLine("  levels completed: " + string.Join(", ", completed));
+		string[] shot = UnityEngine.Object.FindObjectsOfType<EnemyStateMachine>().Where(e => e._isDead).Select(e => e.name).ToArray();
+		if (shot.Length > 0) Console.WriteLine("  enemies shot: " + string.Join(", ", shot));
 	}
 
 	// A panel's texts show while its Animator is in one of its "In" states, not "off" or none yet.

@@ -17,8 +17,10 @@ public static class Scenes
 
 		StandIn.AddScene("Bootloader", () => Make("Bootloader").AddComponent<Bootloader>());
 		StandIn.AddScene("Map", Map);
-		foreach (LevelProfile level in GameManager.Instance._levelProfiles) {
-			StandIn.AddScene(level.Name, Level);
+		// Each level holds the ship part of its place in the profiles: 1 to 4, then again from 1.
+		for (int i = 0; i < GameManager.Instance._levelProfiles.Count; i++) {
+			int part = i % 4 + 1;
+			StandIn.AddScene(GameManager.Instance._levelProfiles[i].Name, () => Level(part));
 		}
 	}
 
@@ -160,8 +162,8 @@ public static class Scenes
 		Make("MapGUI").AddComponent<MapGUI>();
 	}
 
-	// One layout serves every level: the exit door comes first, then a ledge, the enemies and a pit.
-	private static void Level()
+	// One layout serves every level: items, a ledge, the enemies and a pit, then the pogo, the door and the exit.
+	private static void Level(int part)
 	{
 		Solid("Floor", new Vector3(14, -0.5f, 0), new Vector3(32, 1, 4));
 		Solid("FloorEnd", new Vector3(37, -0.5f, 0), new Vector3(10, 1, 4));
@@ -186,17 +188,17 @@ public static class Scenes
 		var items = new (string tag, Item.ItemType type, int value, float x, float y)[] {
 			("Ammo", Item.ItemType.Ammo, 5, 3, 0.9f), ("Lolly", Item.ItemType.Points, 100, 4.5f, 0.9f), ("Pepsi", Item.ItemType.Points, 200, 12, 2.9f),
 			("Pizza", Item.ItemType.Points, 500, 14, 0.9f), ("Book", Item.ItemType.Points, 1000, 18, 0.9f), ("Teddy", Item.ItemType.Points, 5000, 20, 0.9f),
-			("KeyCard", Item.ItemType.KeyCard, 1, 22, 0.9f), ("Part", Item.ItemType.Part, 1, 27, 0.9f), ("Part", Item.ItemType.Part, 0, 35, 0.9f) };
+			("KeyCard", Item.ItemType.KeyCard, 1, 22, 0.9f), ("Part", Item.ItemType.Part, part, 27, 0.9f), ("Part", Item.ItemType.Part, 0, 35, 0.9f) };
 		foreach (var item in items) {
 			Add<Item>(Trigger(item.tag, null, new Vector3(item.x, item.y, 0), Vector3.one * 0.6f, item.tag), "_levelManager", manager, "_type", item.type, "_value", item.value,
 				"_slot", Clips(Make("Slot" + item.tag), Clip("itemCollected")).gameObject);
 		}
 
-		GameObject door = Trigger("Door", null, new Vector3(7, 1, 0), new Vector3(3, 2, 4));
+		GameObject door = Trigger("Door", null, new Vector3(38, 1, 0), new Vector3(3, 2, 4));
 		GameObject panel = Trigger("DoorPanel", door.transform, Vector3.zero, new Vector3(0.5f, 2, 4), "Solid");
 		panel.GetComponent<BoxCollider>().isTrigger = false;
 		Add<Door>(door, "_animation", Clips(door, Clip("open"), Clip("close")), "_doorCollider", panel.GetComponent<BoxCollider>());
-		Trigger("Exit", null, new Vector3(9, 1, 0), new Vector3(1, 2, 4)).AddComponent<DoorCollider>();
+		Trigger("Exit", null, new Vector3(40, 1, 0), new Vector3(1, 2, 4)).AddComponent<DoorCollider>();
 
 		GameObject yorp = Enemy("Yorp", 16, Enums.Characters.Yorp, new[] { 0, 1, 2, 3 }, "landLeft", "landRight", "jumpLeft", "jumpRight", "stun");
 		GameObject push = Trigger("Push", yorp.transform, Vector3.zero, new Vector3(1.6f, 0.8f, 1));

@@ -119,7 +119,7 @@ public class GameManager {
 
     /// <summary>
     /// hasRestarted decides which of the two flags is raised; both stay set until
-    /// ResetGameJustStarted clears them.
+    /// ResetGameJustStarted clears them, when the intro closes or the map has placed the player.
     /// </summary>
     public void StartGame()
     {

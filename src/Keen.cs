@@ -46,7 +46,8 @@ public class Keen : MonoBehaviour {
 
     private void Update()
     {
-        if (!_isDead)
+        // Nothing is read while the pause menu has slowed the game down.
+        if (!_isDead && Time.timeScale >= 1)
         {
             // The pogo works only once it is held; pressing it again stops the bouncing.
             if (Input.GetButtonDown("Pogo") && GameManager.Instance.GetPogo())
@@ -156,7 +157,7 @@ public class Keen : MonoBehaviour {
     }
 
     /// <summary>
-    /// The landing clip plays out unless the player walks on at once.
+    /// The landing clip plays out unless the player walks on, which ends it.
     /// </summary>
     private void ApplyAnimation()
     {
@@ -177,6 +178,7 @@ public class Keen : MonoBehaviour {
         {
             if (left) _animationController.PlayMoveLeft();
             else _animationController.PlayMoveRight();
+            _landEndTime = Time.time;
         }
         else if (Time.time >= _landEndTime)
         {

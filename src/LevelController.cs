@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Level marker on the map: while the player stands in its trigger, Fire1 makes its profile current
-/// and loads the level, unless the level is already completed.
+/// and loads the level, unless the level is already completed or the game is paused.
 /// </summary>
 public class LevelController : MonoBehaviour
 {
@@ -28,7 +28,7 @@ public class LevelController : MonoBehaviour
 
     private void Update()
     {
-        if (_playerInRange && Input.GetButtonDown("Fire1") && !_profile.Completed)
+        if (_playerInRange && Input.GetButtonDown("Fire1") && !_profile.Completed && Time.timeScale >= 1)
         {
             GameManager.Instance._currentLevelProfile = _profile;
             Application.LoadLevel(_profile.Name);

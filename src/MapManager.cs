@@ -24,6 +24,9 @@ public class MapManager : MonoBehaviour
             // Requires exactly one object tagged "Player" in the scene; if none exists this line
             // throws.
             GameObject.FindGameObjectWithTag("Player").transform.position = position;
+
+            // The origin is for the first map after a start only; later maps use the level's respawn point.
+            GameManager.Instance.ResetGameJustStarted();
         }
 
         // Loop through each location on the map, this is the exact position corresponding to where each level will be placed

@@ -10,6 +10,7 @@ public class LevelTests : GameTest
 	{
 		GameObject keen = EnterLevel();
 		GameObject panel = Find("DoorPanel");
+		Place(keen, 34, 0.9f);
 		Until(() => panel.GetComponent<Collider>().isTrigger, "right");
 		Assert.Equal("Untagged", panel.tag);
 		Assert.True(Playing(Find("Door"), "open"));
@@ -49,7 +50,7 @@ public class LevelTests : GameTest
 	public void EnemiesTurnAtWallsAndLandAfterAFall()
 	{
 		EnterLevel().SetActive(false);
-		GameObject walker = Scenes.Enemy("Walker", 3, Enums.Characters.Yorp, new[] { 1, 2 });
+		GameObject walker = Scenes.Enemy("Walker", 40, Enums.Characters.Yorp, new[] { 1, 2 });
 		StandIn.Set(walker.GetComponent<EnemyStateMachine>(), "_stateTimer", new Vector2(100, 100));
 		GameObject jumper = Scenes.Enemy("Jumper", 20, Enums.Characters.Yorp, new[] { 0, 3 }, "jumpLeft", "jumpRight", "landLeft", "landRight");
 		Place(jumper, 20, 3);
@@ -64,7 +65,7 @@ public class LevelTests : GameTest
 			landed |= Playing(jumper, "landLeft");
 		}
 		Assert.True(turns.Count >= 3);
-		Assert.All(turns.Skip(1), x => Assert.True(x < -0.9f || x > 6.2f));
+		Assert.All(turns.Skip(1), x => Assert.True(x < 38.9f || x > 40.9f));
 		Assert.True(landed);
 		Assert.Equal(0.45f, jumper.transform.position.y, 1);
 	}

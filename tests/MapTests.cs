@@ -34,6 +34,10 @@ public class MapTests : GameTest
 		Game.StartGame();
 		Load("Map");
 		Assert.Equal(Vector3.zero, Find("Player").transform.position);
+		Place(EnterLevel(2), 40, 0.9f);
+		Until(() => Application.loadedLevelName == "Map");
+		Frames(1);
+		Assert.Equal(Game._levelProfiles[2].RespawnPosition, Find("Player").transform.position);
 	}
 
 	[Fact]
@@ -61,10 +65,16 @@ public class MapTests : GameTest
 		Press("space");
 		Frames(30);
 		Frames(20, "right");
+		Press("space");
+		Press("c");
+		Assert.Equal("Map", Application.loadedLevelName);
+		Frames(30);
+		Press("space");
 		Press("c");
 		Assert.Equal("1_City", Application.loadedLevelName);
 		Assert.Same(Game._levelProfiles[0], Game._currentLevelProfile);
 
+		Place(Find("Keen"), 34, 0.9f);
 		Until(() => Application.loadedLevelName == "Map", "right");
 		Frames(1);
 		Assert.True(Game._levelProfiles[0].Completed);

@@ -88,7 +88,7 @@ public class MenuTests : GameTest
 		Press("space");
 		Frames(2);
 		Assert.Equal("Map", Application.loadedLevelName);
-		Assert.True(Game.GameJustStarted());
+		Assert.Equal(Vector3.zero, Find("Player").transform.position);
 		Assert.Equal(0, Game.GetScore());
 	}
 

@@ -23,7 +23,7 @@ public class PlayerTests : GameTest
 		Assert.Equal(90, keen.GetComponent<Keen>()._modelRotation.y);
 		Assert.Equal(90, keen.transform.GetChild(0).localEulerAngles.y, 3);
 		Assert.True(Playing(keen, "moveLeft"));
-		Frames(15);
+		Frames(1);
 		Assert.True(Playing(keen, "idleLeft"));
 
 		Place(keen, 10, 0.9f);
@@ -64,6 +64,12 @@ public class PlayerTests : GameTest
 		Assert.Empty(Object.FindObjectsOfType<Projectile>());
 
 		Game.UpdateAmmo(2);
+		Press("space");
+		Press("c");
+		Assert.Empty(Object.FindObjectsOfType<Projectile>());
+		Assert.Equal(2, Game.GetAmmo());
+		Frames(30);
+		Press("space");
 		Frames(1, "c");
 		Projectile shot = Object.FindObjectsOfType<Projectile>().Single();
 		Assert.Equal(Vector3.right, shot.transform.right);
