@@ -25,7 +25,8 @@ public class MapManager : MonoBehaviour
             // throws.
             GameObject.FindGameObjectWithTag("Player").transform.position = position;
 
-            // The origin is for the first map after a start only; later maps use the level's respawn point.
+            // The origin is for the first map after a start only; later maps use the level's
+            // respawn point.
             GameManager.Instance.ResetGameJustStarted();
         }
 
