@@ -27,7 +27,7 @@ public class AnimationExtras : MonoBehaviour {
 			
 			// if animation has finished, remove from list
 			if (state.time >= state.length) {
-				states.Remove(state);
+				states.RemoveAt(i--);
 			}
 		}
 		lastRealTime = Time.realtimeSinceStartup;

@@ -29,13 +29,14 @@ public class CameraMovement : MonoBehaviour {
     }
 
     /// <summary>
-    /// The loop finishes inside one call, so the object ends each frame at endPos.
+    /// The loop finishes inside one call, so the object ends each frame at endPos; while no time
+    /// passes it stays where it is.
     /// </summary>
     void MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
         var i = 0.0f;
         var rate = 1.0f / time;
-        while (i < 1.0)
+        while (i < 1.0 && Time.deltaTime > 0)
         {
             i += Time.deltaTime * rate;
             thisTransform.position = Vector3.Lerp(startPos, endPos, i);

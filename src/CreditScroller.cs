@@ -13,7 +13,7 @@ public class CreditScroller : MonoBehaviour {
 	private bool 	_scroll;
 
 	private void Start() {
-		_startingHeight = transform.position.y;
+		_startingHeight = transform.localPosition.y;
 		_scroll = true;
 	}
 
@@ -24,8 +24,7 @@ public class CreditScroller : MonoBehaviour {
 			}
 			else {
 				_scroll = false;
-				// The starting height is taken from the world y but put back as a local y, with
-				// fixed x and z.
+				// The starting height is put back with fixed x and z.
 				transform.localPosition = new Vector3(-6,_startingHeight,14);
 				_menu.Outro();
 				gameObject.SetActive(false);

@@ -100,8 +100,7 @@ public class EnemyStateMachine : MonoBehaviour {
 
 	#region Finite State Machine
 	/// <summary>
-	/// Picks a random state other than lastState; with only one state in _states the loop never
-	/// ends.
+	/// Picks a random state other than lastState; with only one state in _states that one is kept.
 	/// </summary>
 	public void GetNewState(int lastState) {
         _hitSolid = false;
@@ -111,7 +110,7 @@ public class EnemyStateMachine : MonoBehaviour {
         do
         {
             _currentState = UnityEngine.Random.Range(0, _states.Length);
-        } while (_currentState == lastState);
+        } while (_currentState == lastState && _states.Length > 1);
 
         string target = _states[_currentState].ToString();
         float xInput = _horizontalInput;

@@ -21,9 +21,9 @@ public class HUDFPS : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         timeleft -= Time.deltaTime;
-        // Multiplying by timeScale makes the reading 0 while the game is paused with a time scale
-        // of 0.
-        accum += Time.timeScale / Time.deltaTime;
+        // Multiplying by timeScale keeps the real rate while the game is slowed; a frame in which no
+        // time passes counts as 0.
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
 
         // Interval ended - update fps and start new interval

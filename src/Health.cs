@@ -26,6 +26,9 @@ public class Health : MonoBehaviour
     private EnemyStateMachine _stateMachine;
     private AnimationController _animationController;
 
+    // Each renderer's colour from before its first blink, so an overlapping blink restores it too.
+    private Dictionary<Renderer, Color> _defaultColors = new Dictionary<Renderer, Color>();
+
     // Use this for initialization
     void Start()
     {
@@ -104,7 +107,8 @@ public class Health : MonoBehaviour
     IEnumerator BlinkTimer(Renderer renderer)
     {
         // Accessing .material gives a per-renderer instance, so only this renderer blinks.
-        Color defaultColor = renderer.material.color;
+        if (!_defaultColors.ContainsKey(renderer)) _defaultColors[renderer] = renderer.material.color;
+        Color defaultColor = _defaultColors[renderer];
         renderer.material.color = Color.white;
 
         yield return new WaitForSeconds(0.2f);

@@ -85,9 +85,8 @@ public class PatPat : MonoBehaviour
 
             float time;
 
-            // Compares the player's world y with the absolute value 4, not a height relative to
-            // the enemy.
-            if (playerPosition.y > 4)
+            // Players more than 4 units above the centre are eaten from above.
+            if (playerPosition.y - patPatPosition.y > 4)
             {
                 _animationController.PlayEatUp();
 

@@ -139,7 +139,7 @@ public class Ship : MonoBehaviour
             float fractionOfJourney = distCovered / _journeyLength;
 
             // Set our position as a fraction of the distance between the markers.
-            _camera.transform.position = Vector3.Lerp(_camera.transform.localPosition, _cameraPosition, fractionOfJourney);
+            _camera.transform.position = Vector3.Lerp(_camera.transform.position, _cameraPosition, fractionOfJourney);
             // The start point is re-read every frame, so the blend eases in on top of the linear
             // fraction.
             _camera.transform.localEulerAngles = Vector3.Lerp(_camera.transform.localEulerAngles, _cameraRotation, fractionOfJourney);

@@ -28,6 +28,8 @@ public class YorpHolo : MonoBehaviour
         {
             // The message instance is kept in messagePrefab so that this exit can tell the same
             // object to run its outro.
+            // Stops a pending loop, so a player leaving during the intro doesn't turn it back on.
+            StopAllCoroutines();
             _animationController.PlayOutro();
             messagePrefab.GetComponent<Message>().Outro();
         }

@@ -38,6 +38,13 @@ public class EffectTests : GameTest
 		Assert.Equal(0, shown.GetComponentsInChildren<ParticleSystem>()[0].particleCount);
 		Frames(30);
 		Assert.Empty(Object.FindObjectsOfType<Message>());
+
+		// Leaving during the intro keeps the loop from starting after the outro.
+		Place(keen, 2.5f, 0.9f);
+		Frames(2);
+		Place(keen, 0, 0.9f);
+		Frames(40);
+		Assert.False(Playing(holo, "loop"));
 	}
 
 	[Fact]
@@ -70,6 +77,12 @@ public class EffectTests : GameTest
 		Assert.Equal(new Vector3(12.2f, 7.7f, -10), camera.position);
 		Place(keen, 20, 0.9f);
 		Frames(1);
+		Assert.Equal(new Vector3(20, 7.7f, -10), camera.position);
+
+		// With time stopped the frame still ends, and the camera stays.
+		Place(keen, 25, 0.9f);
+		Time.timeScale = 0;
+		Assert.True(Ends(() => Frames(1)));
 		Assert.Equal(new Vector3(20, 7.7f, -10), camera.position);
 	}
 

@@ -65,5 +65,8 @@ public abstract class GameTest
 
 	protected static void Place(GameObject go, float x, float y) { go.transform.position = new Vector3(x, y, 0); }
 
+	// Whether the run ends within a few seconds, rather than looping for ever.
+	protected static bool Ends(Action run) => System.Threading.Tasks.Task.Run(run).Wait(5000);
+
 	protected static bool Playing(GameObject go, string clip) => go.GetComponent<Animation>().IsPlaying(clip);
 }

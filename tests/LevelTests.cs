@@ -44,6 +44,11 @@ public class LevelTests : GameTest
 		Assert.Subset(clips, new HashSet<string> { "idleLeft", "moveLeft", "moveRight", "jumpLeft", "landLeft" });
 		Assert.True(places.Count > 100);
 		Assert.Equal(0.45f, yorp.transform.position.y, 1);
+
+		// An enemy with a single state keeps it.
+		GameObject walker = Scenes.Enemy("Walker", 30, Enums.Characters.Yorp, new[] { 2 });
+		Assert.True(Ends(() => Frames(60)));
+		Assert.Equal(1, walker.GetComponent<EnemyStateMachine>()._horizontalInput);
 	}
 
 	[Fact]

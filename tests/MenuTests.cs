@@ -74,9 +74,15 @@ public class MenuTests : GameTest
 		Assert.True(Find("CompleteEffects").activeSelf);
 		GameObject camera = Find("Camera"), player = Find("Player"), model = Find("Keen");
 		Until(() => Find("PauseMenu").GetComponent<PauseMenu>()._inShipRange, "left");
+		StandIn.Set(Find("Ship").GetComponent<Ship>(), "_cameraLerpSpeed", 0.02f);
 		Press("c");
 		Assert.False(model.activeSelf);
 		Assert.False(player.GetComponent<Planet_PlayerController>().enabled);
+		// Riding with the ship in the middle of the blend doesn't make the camera jump.
+		Until(() => camera.transform.parent != null);
+		Vector3 attached = camera.transform.position;
+		Frames(1);
+		Assert.True(Vector3.Distance(attached, camera.transform.position) < 0.1f);
 
 		Until(() => System.Array.IndexOf(Texts(), "Credits") >= 0);
 		Assert.Equal("Ship", camera.transform.parent.name);

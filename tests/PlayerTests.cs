@@ -94,11 +94,13 @@ public class PlayerTests : GameTest
 		body.material.color = Color.blue;
 		Health health = vorticon.GetComponent<Health>();
 		health.TakeDamage();
+		Frames(5);
+		health.TakeDamage();
 		Assert.Equal(Color.white, body.material.color);
 		Frames(15);
 		Assert.Equal(Color.blue, body.material.color);
 
-		for (int i = 0; i < 3; i++) health.TakeDamage();
+		for (int i = 0; i < 2; i++) health.TakeDamage();
 		Assert.True(vorticon.GetComponent<EnemyStateMachine>()._isDead);
 		Assert.False(vorticon.GetComponent<Collider>().enabled);
 		Frames(1);
