@@ -16,7 +16,7 @@ public class ChargeDetector : MonoBehaviour {
 			else {
 				isLeft = false;
 			}
-			_garg.CharageAtPlayer(isLeft);
+			_garg.ChargeAtPlayer(isLeft);
 		}
 	}
 	#endregion

@@ -25,7 +25,7 @@ public class EnemyStateMachine : MonoBehaviour {
 
     private bool _isJumping;
     private bool _isFalling;
-    private float _startingJumpower;
+    private float _startingJumpPower;
     private bool _canJump;
 
     private float _startingSpeed;
@@ -65,7 +65,7 @@ public class EnemyStateMachine : MonoBehaviour {
             }
         }
 
-        _startingJumpower = _jumpPower;
+        _startingJumpPower = _jumpPower;
         _startingSpeed = _speed;
 
         _controller = gameObject.GetComponent<CharacterController>();
@@ -260,7 +260,7 @@ public class EnemyStateMachine : MonoBehaviour {
                     StopAllCoroutines();
                     GetNewState(_currentState);
                 }
-                _jumpPower = _startingJumpower;
+                _jumpPower = _startingJumpPower;
             }
             _isFalling = false;
             _verticalVelocity = 0;

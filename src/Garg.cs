@@ -45,7 +45,7 @@ public class Garg : MonoBehaviour {
     /// Replaces any running behaviour with a charge at _chargeSpeed until something else takes
     /// over.
     /// </summary>
-    public void CharageAtPlayer(bool left)
+    public void ChargeAtPlayer(bool left)
     {       
             _stateMachine.StopAllCoroutines();
             _animationController.Stop();

@@ -73,7 +73,7 @@ public class PatPat : MonoBehaviour
         if (col.tag == "Player")
         {
 
-            var patpat = col.gameObject.GetComponent<Keen>();
+            var player = col.gameObject.GetComponent<Keen>();
 
             var playerPosition = col.transform.position;
 
@@ -106,7 +106,7 @@ public class PatPat : MonoBehaviour
             }
             
             // Requires the player object to carry a Keen component.
-            patpat.GetEaten();
+            player.GetEaten();
             
             StartCoroutine(WaitForAnimationEnd(time, true));
         }

@@ -29,13 +29,13 @@ public class Planet_PlayerController : MonoBehaviour
     private Vector3 vectorNormal;
     private Vector3 vectorCross;
     private float fullSpeed;
-    private float halfSpeed;
+    private float diagonalSpeed;
 
     private void Start()
     {
         fullSpeed = _speed;
         // Diagonal speed is the full speed divided by 1.2: a speed of 6 gives 5 on diagonals.
-        halfSpeed = _speed / 1.2f;
+        diagonalSpeed = _speed / 1.2f;
     }
 
     private void FixedUpdate()
@@ -123,7 +123,7 @@ public class Planet_PlayerController : MonoBehaviour
         // Both axes non-zero means a diagonal, which moves at the reduced speed.
         if (_targetPosition.x != 0f && _targetPosition.y != 0f)
         {
-            _speed = halfSpeed;
+            _speed = diagonalSpeed;
         }
         else
         {

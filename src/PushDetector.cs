@@ -9,18 +9,18 @@ public class PushDetector : MonoBehaviour
     {
         if (col.tag == "Player")
         {
-            bool range;
+            bool pushRight;
             // If the player is exactly level on x, he is pushed to the left.
             if (col.transform.position.x > transform.position.x)
             {
-                range = true; // throw keen to the right
+                pushRight = true; // throw keen to the right
             }
             else
             {
-                range = false; // throw keen to the left
+                pushRight = false; // throw keen to the left
             }
 
-            col.GetComponent<Keen>().Push(range);
+            col.GetComponent<Keen>().Push(pushRight);
         }
     }
 }

@@ -29,14 +29,14 @@ public class SpawnTwoGameObjects : MonoBehaviour
         {
             foreach (GameObject prefab in _prefabs)
             {
-                GameObject temp = Instantiate(prefab, _parent.position, Quaternion.identity);
+                GameObject clone = Instantiate(prefab, _parent.position, Quaternion.identity);
                 if (_attachToParent)
                 {
-                    temp.transform.parent = _parent;
+                    clone.transform.parent = _parent;
                 }
                 // Rotation is set after parenting so that each spawned copy matches the parent in
                 // world space.
-                temp.transform.rotation = _parent.rotation;
+                clone.transform.rotation = _parent.rotation;
             }
         }
     }

@@ -8,7 +8,7 @@ public class YorpHolo : MonoBehaviour
     [SerializeField] private Transform _messageMount;
     [SerializeField] private GameObject _message;
 
-    private GameObject messagePrefab;
+    private GameObject _messageInstance;
 
     private void OnTriggerEnter(Collider col)
     {
@@ -18,7 +18,7 @@ public class YorpHolo : MonoBehaviour
             // The loop starts only after a wait as long as the intro clip, so the intro plays in
             // full before the idle loop replaces it.
             StartCoroutine(WaitForAnimationEnd(_animationController._intro.length));
-            messagePrefab = Instantiate(_message, _messageMount.position, Quaternion.identity);
+            _messageInstance = Instantiate(_message, _messageMount.position, Quaternion.identity);
         }
     }
 
@@ -26,12 +26,12 @@ public class YorpHolo : MonoBehaviour
     {
         if(col.tag == "Player")
         {
-            // The message instance is kept in messagePrefab so that this exit can tell the same
+            // The message instance is kept in _messageInstance so that this exit can tell the same
             // object to run its outro.
             // Stops a pending loop, so a player leaving during the intro doesn't turn it back on.
             StopAllCoroutines();
             _animationController.PlayOutro();
-            messagePrefab.GetComponent<Message>().Outro();
+            _messageInstance.GetComponent<Message>().Outro();
         }
     }
 
