@@ -11,7 +11,7 @@ public class AddParticles : MonoBehaviour {
 	void Start () {
 		foreach (Transform child in transform) {
 			if (_effect != null) {
-				GameObject clone = (GameObject) Instantiate(_effect, child.position, child.rotation);
+				GameObject clone = Instantiate(_effect, child.position, child.rotation);
 				clone.transform.parent = child;
 			}
 		}

@@ -14,7 +14,7 @@ public class FieldDetector : MonoBehaviour {
             col.gameObject.GetComponent<Health>().TakeDamage();
             if (_effectPrefab != null) {
                 // spawns the effect as a child of this object
-                GameObject clone = (GameObject) Instantiate(_effectPrefab, transform.position, Quaternion.identity);
+                GameObject clone = Instantiate(_effectPrefab, transform.position, Quaternion.identity);
                 clone.transform.parent = transform;
             }
         }

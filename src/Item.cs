@@ -36,7 +36,7 @@ public class Item : MonoBehaviour {
             if(_levelManager != null)
                 {
                     // The object's tag tells the level manager which kind of item was collected.
-                    _levelManager.UpdateItemCount(this.gameObject.tag.ToString());
+                    _levelManager.UpdateItemCount(gameObject.tag);
                 }
 
             //update HUD text relating to item

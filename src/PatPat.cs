@@ -77,8 +77,6 @@ public class PatPat : MonoBehaviour
 
             var playerPosition = col.transform.position;
 
-            var patPatPosition = _patPatCenter;
-
             // Cancels pending clear timers so their PlayIdle calls cannot interrupt the eat
             // animation.
             StopAllCoroutines();
@@ -86,13 +84,13 @@ public class PatPat : MonoBehaviour
             float time;
 
             // Players more than 4 units above the centre are eaten from above.
-            if (playerPosition.y - patPatPosition.y > 4)
+            if (playerPosition.y - _patPatCenter.y > 4)
             {
                 _animationController.PlayEatUp();
 
                 time = _animationController._eatUp.length;
             }
-            else if (playerPosition.x > patPatPosition.x)
+            else if (playerPosition.x > _patPatCenter.x)
             {
                 _animationController.PlayEatRight();
 

@@ -123,6 +123,6 @@ public class Projectile : MonoBehaviour
             _effectPosition = point;
         }
 
-        GameObject hitEffect = Instantiate(_hitEffects[Random.Range(0, _hitEffects.Length)], _effectPosition, Quaternion.Euler(_effectRotation));
+        Instantiate(_hitEffects[Random.Range(0, _hitEffects.Length)], _effectPosition, Quaternion.Euler(_effectRotation));
     }
 }
