@@ -206,8 +206,8 @@ public class GameManager {
     //update gamestate values via item tags
     public void UpdateValue(int index, int value)
     {
-        // Index values follow Item.ItemType order: 0 Points, 1 Ammo, 2 KeyCard, 3 Part.
-        if (index == 0)
+        // Item passes its ItemType as the index.
+        if (index == (int)Item.ItemType.Points)
         {
             score += value;
 
@@ -227,21 +227,21 @@ public class GameManager {
             }
         }
         
-        else if (index == 1)
+        else if (index == (int)Item.ItemType.Ammo)
         {
             ammo += value;
             if (ammo > 0) hasPistol = true;
             else hasPistol = false;
         }
 
-        else if (index == 2)
+        else if (index == (int)Item.ItemType.KeyCard)
         {
             // Only yellow (1) and red (2) cards can be collected this way; other values are
             // ignored.
             if (value == 1) hasKeyCardYellow = true; 
             if (value == 2) hasKeyCardRed = true; 
         }
-        else if (index == 3)
+        else if (index == (int)Item.ItemType.Part)
         {
             // Value 0 in the Part slot grants the pogo rather than a ship part.
             if (value == 0) hasPogo = true;

@@ -24,7 +24,7 @@ public class Item : MonoBehaviour {
     private GameObject _collectEffect;
 
     /// <summary>
-    /// UpdateValue reads the ItemType cast to int, so the enum order must match its index checks.
+    /// UpdateValue takes the ItemType, cast to int, as its index.
     /// </summary>
     private void OnTriggerEnter(Collider col)
     {
