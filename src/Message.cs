@@ -73,15 +73,15 @@ public class Message : MonoBehaviour
         {
             // Use a local string as string concatenation can't be performed on the 3D Text text mesh property
 
-            string _meshTxt = textMesh[0].text;
+            string shownText = textMesh[0].text;
 
-            // Add the letter to _meshTxt
+            // Add the letter to shownText
 
             foreach (TextMesh T in textMesh)
             {
                 // Spaces are typed like letters but were left out of the pause count, so the whole
                 // message takes somewhat longer than messageLength.
-                T.text = _meshTxt + C;
+                T.text = shownText + C;
             }
 
             // Wait for the pause before displaying the next character
