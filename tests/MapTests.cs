@@ -7,7 +7,7 @@ public class MapTests : GameTest
 	[Fact]
 	public void BootLoadsTheMapResetsTheGameAndShowsTheIntro()
 	{
-		Game.UpdateValue(3, 1);
+		Game.UpdateValue((int)Item.ItemType.Part, 1);
 		Load("Bootloader");
 		Frames(2);
 

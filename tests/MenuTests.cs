@@ -11,10 +11,10 @@ public class MenuTests : GameTest
 	public void SpaceOpensThePauseMenuWithTheGamesValuesAndClosesItOnceThePanelIsIn()
 	{
 		EnterLevel();
-		Game.UpdateValue(0, 300);
+		Game.UpdateValue((int)Item.ItemType.Points, 300);
 		Game.UpdateAmmo(4);
-		Game.UpdateValue(3, 0);
-		Game.UpdateValue(2, 2);
+		Game.UpdateValue((int)Item.ItemType.Part, 0);
+		Game.UpdateValue((int)Item.ItemType.KeyCard, 2);
 		Game.UpdateLives(-1);
 		Press("space");
 		Assert.True(In("menuIn"));
@@ -67,8 +67,8 @@ public class MenuTests : GameTest
 		Load("Bootloader");
 		Frames(30);
 		Press("space");
-		for (int part = 1; part <= 4; part++) Game.UpdateValue(3, part);
-		Game.UpdateValue(0, 1234);
+		for (int part = 1; part <= 4; part++) Game.UpdateValue((int)Item.ItemType.Part, part);
+		Game.UpdateValue((int)Item.ItemType.Points, 1234);
 		Game.ReturnToMap();
 		Frames(31);
 		Assert.True(Find("CompleteEffects").activeSelf);
@@ -102,7 +102,7 @@ public class MenuTests : GameTest
 	public void TheHudShowsTheControlsScoreAndAmmoAndAveragesTheFps()
 	{
 		EnterLevel();
-		Game.UpdateValue(0, 250);
+		Game.UpdateValue((int)Item.ItemType.Points, 250);
 		Game.UpdateAmmo(3);
 		Frames(30);
 		Assert.Subset(new System.Collections.Generic.HashSet<string>(StandIn.GuiTexts), new System.Collections.Generic.HashSet<string> { "Score: 250", "Ammo: 3", "Z or L to POGO" });

@@ -26,7 +26,7 @@ public class RulesTests : GameTest
 		Assert.False(Collected("_lollyBase"));
 		Assert.True(Playing(Find("SlotTeddy"), "itemCollected"));
 
-		Game.UpdateValue(0, 13200);
+		Game.UpdateValue((int)Item.ItemType.Points, 13200);
 		Assert.Equal(4, Game.GetLives());
 		Frames(1);
 		Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "OneUp");
@@ -52,15 +52,15 @@ public class RulesTests : GameTest
 	[Fact]
 	public void TheHighScoreIsKeptOnlyWhenBeatenAndResetStartsAFreshRun()
 	{
-		Game.UpdateValue(0, 500);
+		Game.UpdateValue((int)Item.ItemType.Points, 500);
 		Game.UpdateAmmo(3);
 		Assert.True(Game.GetPistol());
 		Game.UpdateAmmo(-3);
 		Assert.False(Game.GetPistol());
 		Assert.Equal(500, Game.CheckHighScore());
 
-		Game.UpdateValue(3, 2);
-		Game.UpdateValue(2, 1);
+		Game.UpdateValue((int)Item.ItemType.Part, 2);
+		Game.UpdateValue((int)Item.ItemType.KeyCard, 1);
 		Game._levelProfiles[1].CompleteLevel();
 		Game.UpdateLives(-1);
 		Game.ResetGame();
@@ -69,9 +69,9 @@ public class RulesTests : GameTest
 		Assert.False(Game.GetKeyCard(0));
 		Assert.False(Game._levelProfiles[1].Completed);
 
-		Game.UpdateValue(0, 300);
+		Game.UpdateValue((int)Item.ItemType.Points, 300);
 		Assert.Equal(500, Game.CheckHighScore());
-		Game.UpdateValue(0, 300);
+		Game.UpdateValue((int)Item.ItemType.Points, 300);
 		Assert.Equal(600, Game.CheckHighScore());
 	}
 
@@ -79,9 +79,9 @@ public class RulesTests : GameTest
 	public void ExtraLivesDoubleTheirThresholdOnItemsAddAThousandOnScoreAndStopAtTheCap()
 	{
 		EnterLevel();
-		Game.UpdateValue(0, 20000);
+		Game.UpdateValue((int)Item.ItemType.Points, 20000);
 		Assert.Equal(40000, Game.GetExtraLifeScore());
-		Game.UpdateValue(0, 50000);
+		Game.UpdateValue((int)Item.ItemType.Points, 50000);
 		Assert.Equal(80000, Game.GetExtraLifeScore());
 		Assert.Equal(5, Game.GetLives());
 		Game.UpdateScore(10000);
@@ -94,11 +94,11 @@ public class RulesTests : GameTest
 	[Fact]
 	public void CardAndPartValuesSetTheirOwnFlagsOnly()
 	{
-		Game.UpdateValue(2, 2);
-		Game.UpdateValue(2, 3);
+		Game.UpdateValue((int)Item.ItemType.KeyCard, 2);
+		Game.UpdateValue((int)Item.ItemType.KeyCard, 3);
 		Assert.Equal(new[] { false, true, false, false }, Enumerable.Range(0, 4).Select(Game.GetKeyCard));
 		Assert.False(Game.GetKeyCard(9));
-		Game.UpdateValue(3, 4);
+		Game.UpdateValue((int)Item.ItemType.Part, 4);
 		Assert.Equal(new[] { false, false, false, true }, new[] { Game.GetPart1(), Game.GetPart2(), Game.GetPart3(), Game.GetPart4() });
 		Assert.False(Game.GetPogo());
 		Game.ResetCards();
