@@ -43,9 +43,9 @@ public static class Scenes
 		return go;
 	}
 
-	public static GameObject Solid(string name, Vector3 position, Vector3 size)
+	public static GameObject Solid(string name, Vector3 position, Vector3 size, Transform parent = null)
 	{
-		GameObject go = Trigger(name, null, position, size, "Solid");
+		GameObject go = Trigger(name, parent, position, size, "Solid");
 		go.GetComponent<BoxCollider>().isTrigger = false;
 		return go;
 	}
@@ -65,10 +65,10 @@ public static class Scenes
 		return animation;
 	}
 
-	// The generic controller, each clip in the field named after it.
-	public static AnimationController Controller(GameObject go, params string[] clips)
+	// An animation controller with each clip in the field named after it.
+	public static T Controller<T>(GameObject go, params string[] clips) where T : Component, new()
 	{
-		AnimationController controller = Add<AnimationController>(go, "_animation", Clips(go, clips.Select(name => Clip(name)).ToArray()));
+		T controller = Add<T>(go, "_animation", Clips(go, clips.Select(name => Clip(name)).ToArray()));
 		foreach (AnimationState state in go.GetComponent<Animation>()) StandIn.Set(controller, "_" + state.name, state.clip);
 		return controller;
 	}
@@ -137,8 +137,7 @@ public static class Scenes
 		player.AddComponent<Rigidbody>();
 		player.AddComponent<BoxCollider>().size = Vector3.one * 0.1f;
 		GameObject model = Make("Keen", player.transform);
-		AnimationClip idle = Clip("idle"), run = Clip("run");
-		KeenAnimationController animation = Add<KeenAnimationController>(model, "_animation", Clips(model, idle, run), "_idle", idle, "_run", run);
+		KeenAnimationController animation = Controller<KeenAnimationController>(model, "idle", "run");
 		Add<Planet_PlayerController>(player, "targetPlanet", planet.transform, "_keen", model.transform, "_animationController", animation,
 			"_target", Make("Target").transform, "_speed", 0.5f, "_lookSpeed", 10);
 		GameObject camera = Make("Camera", player.transform, new Vector3(0, 0.5f, -1));
@@ -177,7 +176,7 @@ public static class Scenes
 		controller.height = 1.8f;
 		controller.radius = 0.4f;
 		Renderer renderer = Model(keen);
-		Add<Keen>(keen, "_animationController", Controller(keen, "idleLeft", "idleRight", "moveLeft", "moveRight", "jumpLeft", "jumpRight", "landLeft", "landRight", "deathRight"),
+		Add<Keen>(keen, "_animationController", Controller<AnimationController>(keen, "idleLeft", "idleRight", "moveLeft", "moveRight", "jumpLeft", "jumpRight", "landLeft", "landRight", "deathRight"),
 			"_model", renderer.transform, "_speed", 5, "_jumpPower", 12, "_pogoPower", 15, "_gravity", 30, "_pushDistance", 1, "_oneUpPrefab", Timed("OneUp", 1));
 		Health(keen, Enums.Characters.Keen, renderer);
 
@@ -195,8 +194,7 @@ public static class Scenes
 		}
 
 		GameObject door = Trigger("Door", null, new Vector3(38, 1, 0), new Vector3(3, 2, 4));
-		GameObject panel = Trigger("DoorPanel", door.transform, Vector3.zero, new Vector3(0.5f, 2, 4), "Solid");
-		panel.GetComponent<BoxCollider>().isTrigger = false;
+		GameObject panel = Solid("DoorPanel", Vector3.zero, new Vector3(0.5f, 2, 4), door.transform);
 		Add<Door>(door, "_animation", Clips(door, Clip("open"), Clip("close")), "_doorCollider", panel.GetComponent<BoxCollider>());
 		Trigger("Exit", null, new Vector3(40, 1, 0), new Vector3(1, 2, 4)).AddComponent<DoorCollider>();
 
@@ -222,7 +220,7 @@ public static class Scenes
 	{
 		GameObject enemy = Make(name, null, new Vector3(x, 0.45f, 0), "Enemy");
 		enemy.AddComponent<CharacterController>().height = 0.9f;
-		Add<EnemyStateMachine>(enemy, "_animationController", Controller(enemy, new[] { "idleLeft", "idleRight", "moveLeft", "moveRight" }.Concat(clips).ToArray()),
+		Add<EnemyStateMachine>(enemy, "_animationController", Controller<AnimationController>(enemy, new[] { "idleLeft", "idleRight", "moveLeft", "moveRight" }.Concat(clips).ToArray()),
 			"_states", states, "_stateTimer", new Vector2(1, 3), "_jumpPower", 0.1f, "_gravity", 0.5f, "_speed", 2);
 		Health(enemy, type, Model(enemy));
 		return enemy;

@@ -17,10 +17,8 @@ public class EffectTests : GameTest
 		Scenes.Add<Message>(message, "_animation", Scenes.Clips(message, Scenes.Clip("outro")), "_particles", new[] { sparks }, "messageLength", 0.6f, "textMesh", new[] { text });
 		StandIn.Prefab(message);
 		GameObject holo = Scenes.Trigger("Holo", null, new Vector3(2.5f, 1, 0), new Vector3(2, 2, 1));
-		Animation animation = Scenes.Clips(holo, Scenes.Clip("intro"), Scenes.Clip("loop"), Scenes.Clip("outro"));
-		YorpHoloAnimationController controller = Scenes.Add<YorpHoloAnimationController>(holo, "_animation", animation,
-			"_intro", animation["intro"].clip, "_loop", animation["loop"].clip, "_outro", animation["outro"].clip);
-		Scenes.Add<YorpHolo>(holo, "_animationController", controller, "_messageMount", holo.transform, "_message", message);
+		Scenes.Add<YorpHolo>(holo, "_animationController", Scenes.Controller<YorpHoloAnimationController>(holo, "intro", "loop", "outro"),
+			"_messageMount", holo.transform, "_message", message);
 
 		Place(keen, 2.5f, 0.9f);
 		Frames(2);

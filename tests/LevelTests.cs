@@ -117,11 +117,7 @@ public class LevelTests : GameTest
 	{
 		GameObject keen = EnterLevel();
 		GameObject patPat = Scenes.Trigger("PatPat", null, new Vector3(20, 0.5f, 0), Vector3.one);
-		string[] clips = { "idle", "clear1", "clear2", "eatUp", "eatLeft", "eatRight" };
-		Animation animation = Scenes.Clips(patPat, clips.Select(c => Scenes.Clip(c)).ToArray());
-		PatPatAnimationController controller = Scenes.Add<PatPatAnimationController>(patPat, "_animation", animation);
-		foreach (string clip in clips) StandIn.Set(controller, "_" + clip, animation[clip].clip);
-		Scenes.Add<PatPat>(patPat, "_animationController", controller);
+		Scenes.Add<PatPat>(patPat, "_animationController", Scenes.Controller<PatPatAnimationController>(patPat, "idle", "clear1", "clear2", "eatUp", "eatLeft", "eatRight"));
 		Frames(1);
 		Assert.True(Playing(patPat, "idle"));
 

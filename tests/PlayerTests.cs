@@ -9,7 +9,7 @@ public class PlayerTests : GameTest
 		float highest = go.transform.position.y;
 		for (int i = 0; i < frames; i++) {
 			StandIn.Frames(1);
-			highest = Mathf.Clamp(go.transform.position.y, highest, float.MaxValue);
+			highest = System.Math.Max(highest, go.transform.position.y);
 		}
 		return highest;
 	}
