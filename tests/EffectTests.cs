@@ -155,10 +155,9 @@ public class EffectTests : GameTest
 			typeof(PatPatAnimationController), typeof(YorpHoloAnimationController), typeof(KeenAnimationController) }) {
 			GameObject go = Scenes.Make(type.Name);
 			FieldInfo[] fields = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Animation animation = Scenes.Clips(go, fields.Where(f => f.FieldType == typeof(AnimationClip)).Select(f => Scenes.Clip(f.Name.Substring(1))).ToArray());
-			Component controller = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
-			StandIn.Set(controller, "_animation", animation);
-			foreach (AnimationState state in animation) StandIn.Set(controller, "_" + state.name, state.clip);
+			string[] clips = fields.Where(f => f.FieldType == typeof(AnimationClip)).Select(f => f.Name.Substring(1)).ToArray();
+			Component controller = (Component)typeof(Scenes).GetMethod("Controller").MakeGenericMethod(type).Invoke(null, new object[] { go, clips });
+			Animation animation = go.GetComponent<Animation>();
 			MethodInfo[] plays = type.GetMethods().Where(m => m.Name.StartsWith("Play")).ToArray();
 
 			foreach (MethodInfo play in plays) {
